@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelListMaker : MonoBehaviour
+{
+    public GameObject copyLevel;
+    public GameObject pagebg;
+    public int tileX = 5;
+    public int tileY = 2;
+    public float tileXDistance = 10;
+    public float tileYDistance = 10;
+    public float pageDistance = 1280;
+    public int makeNumber = 30;
+    [HideInInspector]
+    public Vector2 positionOffset;
+    public bool useYDir = false;
+    public bool autoMaker = false ;
+    public bool freashPosition = false;
+    List<GameObject> list = new List<GameObject>();
+
+    void Awake()
+    {
+        if (autoMaker)
+        {
+            MakeList(makeNumber);
+        }
+        positionOffset = copyLevel.GetComponent<RectTransform>().anchoredPosition;
+    }
+
+    public int GetPageCountPer()
+    {
+        return tileX * tileY;
+    }
+
+    public int GetLevelPage(int nowlevel)
+    {
+        return Mathf.CeilToInt((nowlevel - 1) / GetPageCountPer());
+    }
+
+    
+
+    public List<GameObject> MakeList(int number)
+    {
+        list.Clear();
+        int number2 = 0;
+        int bgnumber = 0;
+        for (int i = 0; i < 1000000; i++)
+        {
+            var b = GameObject.Instantiate(copyLevel);
+            b.transform.SetParent(copyLevel.transform.parent);
+            b.transform.localScale = copyLevel.transform.localScale;
+            b.name = copyLevel.name + "_" + number2;
+            list.Add(b);
+            number2++;
+            if(number <= number2)
+            {
+                FreashPosition();
+                GameObject.Destroy(copyLevel);
+                GameObject.Destroy(pagebg);
+                return list;
+            }
+            if (pagebg != null && (i + 1)/ (tileX * tileY) == bgnumber)
+            {
+                var x = GameObject.Instantiate(pagebg);
+                x.transform.parent = (pagebg.transform.parent);
+                x.transform.localScale = pagebg.transform.localScale;
+                x.name = pagebg.name + "_" + bgnumber;
+                if (useYDir)
+                {
+                    x.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, bgnumber* pageDistance);
+                }
+                else
+                {
+                    x.GetComponent<RectTransform>().anchoredPosition = new Vector2(bgnumber * pageDistance,0);
+                }
+                x.GetComponent<RectTransform>().SetSiblingIndex(0);
+                bgnumber++;
+            }
+        }
+        return list;
+    }
+
+    void FreashPosition()
+    {
+        int nownumber = 0;
+        for (int i = 0; i < 1000000; i++)
+        {
+            for (int j = 0; j < tileY; j++) {
+                for (int k = 0; k < tileX; k++)
+                {
+                    if (useYDir)
+                    {
+                        list[nownumber].GetComponent<RectTransform>().anchoredPosition = new Vector2(tileXDistance * k, pageDistance * i + tileYDistance * j)+ positionOffset;
+                    }
+                    else
+                    {
+                        list[nownumber].GetComponent<RectTransform>().anchoredPosition = new Vector2(pageDistance * i + tileXDistance * k, tileYDistance * j) + positionOffset;
+                    }
+                    nownumber++;
+                    if (nownumber >= list.Count)
+                    {
+                        return;
+                    }
+                }
+            }
+        }
+    }
+
+    private void Update()
+    {
+        if (list.Count == 0)
+        {
+            return;
+        }
+        if (freashPosition)
+        {
+            FreashPosition();
+        }
+    }
+}

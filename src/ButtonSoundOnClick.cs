@@ -16,5 +16,6 @@ public class ButtonSoundOnClick : MonoBehaviour, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        source.Play();
     }
 }

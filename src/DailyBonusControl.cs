@@ -27,7 +27,7 @@ public class DailyBonusControl : MonoBehaviour
     /// <summary>
     /// 条目中移除广告钮,去掉视频按钮,添加一般按钮 
     /// </summary>
-    public RewardWatchAdButtonItem watchAdToGetMoreReward = null;
+    public RewardWatchAdButton watchAdToGetMoreReward = null;
 
     /// <summary>
     /// 普通领取按钮
@@ -317,7 +317,7 @@ public class DailyBonusControl : MonoBehaviour
         return true;
     }
 
-    private void OnClickWatchVideo(RewardWatchAdButtonItem target)
+    private void OnClickWatchVideo(RewardWatchAdButton target)
     {
         SDKManager.Instance().WatchRewardAd(target);
     }

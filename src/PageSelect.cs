@@ -24,6 +24,11 @@ public class SelectType1 : PageSelect ,IPointerUpHandler, IDragHandler, IPointer
     public float pageDistance = 1280f;
     Vector2 vec = Vector2.zero;
     public bool dragable = true;
+    public void JumpTo(int page)
+    {
+        nowPage = Mathf.Clamp(page, 0, maxPage - 1);
+    }
+
     public  void PageStep(int step)
     {
         nowPage += step;

@@ -7,12 +7,15 @@ public static partial class Scenes
     {
         Host.RegisterScene("Loading", Loading);
         Host.RegisterScene("Cover", Cover);
+        RegisterLevel();
+        RegisterShop();
+        RegisterGarage();
+        RegisterRoads();
     }
 
-    static void Loading()
-    {
-        var canvas = Ui.Node("Canvas", null);
-        Ui.Text("LoadingText", canvas.transform, "Loading...");
-        new GameObject("Loading").AddComponent<global::Loading>();
-    }
+    // Each scene file registers its scenes and the prefabs they load.
+    static partial void RegisterLevel();
+    static partial void RegisterShop();
+    static partial void RegisterGarage();
+    static partial void RegisterRoads();
 }

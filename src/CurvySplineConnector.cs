@@ -90,6 +90,7 @@ public class CurvySplineConnector : MonoBehaviour {
                 
                 CurvySplineSegment curve = target.Add(true);
                 curve.Position = additionConnectSpline.ControlPoints[i].Position;
+                curve.transform.SetSiblingIndex(0);
             }
             
             target.RefreshImmediately();

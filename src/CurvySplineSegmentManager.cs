@@ -84,7 +84,7 @@ public class CurvySplineSegmentManager : MonoBehaviour {
                     tempCurvySpline.Position = targetCurvySpline.ControlPoints[i].Position + (targetCurvySpline.ControlPoints[i + 1].Position - targetCurvySpline.ControlPoints[i].Position).normalized * maxDistance;
                 }
                 else {
-                    tempCurvySpline.Position = (targetCurvySpline.ControlPoints[i + 1].Position + targetCurvySpline.ControlPoints[i].Position) / 2;
+                    tempCurvySpline.Position = (targetCurvySpline.ControlPoints[i + 2].Position + targetCurvySpline.ControlPoints[i].Position) / 2;
                 }
             }
         }

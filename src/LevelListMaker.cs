@@ -21,11 +21,11 @@ public class LevelListMaker : MonoBehaviour
 
     void Awake()
     {
+        positionOffset = copyLevel.GetComponent<RectTransform>().anchoredPosition;
         if (autoMaker)
         {
             MakeList(makeNumber);
         }
-        positionOffset = copyLevel.GetComponent<RectTransform>().anchoredPosition;
     }
 
     public int GetPageCountPer()

@@ -85,7 +85,10 @@ public static class Runner
                 {
                     throw new ArgumentException("No Button on " + arg);
                 }
-                button.onClick.Invoke();
+                if (button.enabled)
+                {
+                    button.onClick.Invoke();
+                }
                 break;
             case "toggle":
                 Toggle toggle = Find(left).GetComponent<Toggle>();
@@ -168,7 +171,14 @@ public static class Runner
         {
             return b;
         }
-        return s;
+        try
+        {
+            return Find(s);
+        }
+        catch (ArgumentException)
+        {
+            return s;
+        }
     }
 
     static void Pointer<T>(GameObject target, Action<T, PointerEventData> send)
@@ -236,6 +246,10 @@ public static class Runner
             if (c is Image image && (image.overrideSprite ?? image.sprite) != null)
             {
                 line.Add("sprite=" + (image.overrideSprite ?? image.sprite).name);
+            }
+            if (c is MeshFilter filter && filter.sharedMesh != null)
+            {
+                line.Add("mesh=" + filter.sharedMesh.vertices.Length + " vertices, " + filter.sharedMesh.triangles.Length / 3 + " triangles");
             }
         }
         if (t.localScale != Vector3.one)

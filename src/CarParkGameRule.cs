@@ -909,7 +909,7 @@ public class CarParkGameRule : MonoBehaviour
                 }
             }
 
-            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
+            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1)?.isunlcok = true;
 
             DOVirtual.DelayedCall(completeTime - 0.5f, () =>
             {
@@ -1088,6 +1088,7 @@ public class CarParkGameRule : MonoBehaviour
     public void OnNextLevel()
     {
         StorePosition();
+        TimeManager.scale = 1;
         if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
         {
             Debug.Log("通关");

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time => (float)t;
-        public static float unscaledTime => (float)ut;
         public static float realtimeSinceStartup => (float)ut;
         public static int frameCount { get; internal set; }
     }
@@ -29,11 +28,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => data[key] = value;
         public static bool HasKey(string key) => data.ContainsKey(key);
         public static void DeleteKey(string key) => data.Remove(key);
-        public static void DeleteAll() => data.Clear();
-
-        public static void Save()
-        {
-        }
     }
 
     public static class Resources
@@ -86,7 +80,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Out.WriteLine(message ?? "Null");
-        public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + (message ?? "Null"));
         public static void LogError(object message) => Console.Out.WriteLine("Error: " + (message ?? "Null"));
         public static void LogException(Exception e) => Console.Out.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
     }

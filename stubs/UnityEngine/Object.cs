@@ -286,12 +286,6 @@ namespace UnityEngine
                     r.Add(go);
             return r.ToArray();
         }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            var a = FindGameObjectsWithTag(tag);
-            return a.Length > 0 ? a[0] : null;
-        }
     }
 
     public class Component : Object
@@ -343,8 +337,6 @@ namespace UnityEngine
                     Host.Refresh(m);
             }
         }
-
-        public bool isActiveAndEnabled => m_Enabled && !go.asset && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -385,11 +377,6 @@ namespace UnityEngine
         {
             if (routine != null)
                 Host.Stop(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopAll(this);
         }
     }
 

@@ -33,12 +33,6 @@ namespace UnityEngine
             set { ls = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return lr.eulerAngles; }
-            set { lr = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return par == null ? lp : par.TransformPoint(lp); }
@@ -96,11 +90,6 @@ namespace UnityEngine
             return new Vector3(v.x / ls.x, v.y / ls.y, v.z / ls.z);
         }
 
-        public Vector3 TransformDirection(Vector3 d)
-        {
-            return rotation * d;
-        }
-
         public Vector3 InverseTransformDirection(Vector3 d)
         {
             return Quaternion.Inverse(rotation) * d;
@@ -109,11 +98,6 @@ namespace UnityEngine
         public void LookAt(Transform target)
         {
             rotation = Quaternion.LookRotation(target.position - position);
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            lr = lr * Quaternion.Euler(eulers);
         }
 
         public Transform Find(string n)

@@ -20,7 +20,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite, overrideSprite;
-        public float fillAmount = 1;
 
         public void SetNativeSize()
         {

@@ -243,7 +243,7 @@ public static class Runner
             {
                 line.Add("toggle=" + (toggle.isOn ? "on" : "off"));
             }
-            if (c is Image image && (image.overrideSprite ?? image.sprite) != null)
+            if (c is Image image && image.enabled && (image.overrideSprite ?? image.sprite) != null)
             {
                 line.Add("sprite=" + (image.overrideSprite ?? image.sprite).name);
             }

@@ -241,7 +241,7 @@ public class DailyBonusControl : MonoBehaviour
                 PlayerPrefs.SetInt(NowDay, DateTime.Now.DayOfYear);
                 FreshDayState();
                 NotificationCenter.DefaultCenter.PostNotification(this, "FreshCheckState");
-                OnGetReward();
+                OnGetReward?.Invoke();
             });
         }
         else
@@ -253,7 +253,7 @@ public class DailyBonusControl : MonoBehaviour
                 PlayerPrefs.SetInt(NowDay, DateTime.Now.DayOfYear);
                 FreshDayState();
                 NotificationCenter.DefaultCenter.PostNotification(this, "FreshCheckState");
-                OnGetReward();
+                OnGetReward?.Invoke();
             });
         }
 

@@ -85,7 +85,7 @@ public static class Runner
                 {
                     throw new ArgumentException("No Button on " + arg);
                 }
-                if (button.enabled)
+                if (button.enabled && Drawn(target))
                 {
                     button.onClick.Invoke();
                 }
@@ -183,6 +183,10 @@ public static class Runner
 
     static void Pointer<T>(GameObject target, Action<T, PointerEventData> send)
     {
+        if (!Drawn(target))
+        {
+            return;
+        }
         foreach (T handler in target.GetComponents<T>())
         {
             send(handler, new PointerEventData());
@@ -190,21 +194,41 @@ public static class Runner
     }
 
     /// <summary>
-    /// The active object whose path ends with the given name or path ("Panel/Ok").
+    /// The active object whose path ends with the given name or path ("Panel/Ok"); one that is drawn goes first.
     /// </summary>
     public static GameObject Find(string path)
     {
+        GameObject hidden = null;
         foreach (GameObject root in Host.Roots)
         {
             foreach (Transform t in root.GetComponentsInChildren<Transform>())
             {
                 if (("/" + Path(t)).EndsWith("/" + path))
                 {
-                    return t.gameObject;
+                    if (Drawn(t.gameObject))
+                    {
+                        return t.gameObject;
+                    }
+                    hidden = hidden ?? t.gameObject;
                 }
             }
         }
-        throw new ArgumentException("No active object named " + path);
+        return hidden ?? throw new ArgumentException("No active object named " + path);
+    }
+
+    /// <summary>
+    /// Whether no scale on the way to the root has a zero component, as the event system sends pointer events only to what is drawn.
+    /// </summary>
+    static bool Drawn(GameObject target)
+    {
+        for (Transform t = target.transform; t != null; t = t.parent)
+        {
+            if (t.localScale.x == 0 || t.localScale.y == 0 || t.localScale.z == 0)
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     static string Path(Transform t)

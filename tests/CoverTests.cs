@@ -36,16 +36,17 @@ public class CoverTests
     public void DailyBonusPaysTodayThenItsAdRewardThenMovesToTheNextDay()
     {
         string output = Run.Example("click:DailyBonus", "click:GetReward", "wait:1.9", "show", "wait:0.2", "click:WatchAdReward", "wait:3.5", "show",
-            "click:OneDayLater", "load:Cover", "click:DailyBonus");
+            "click:OneDayLater", "click:DailyBonus", "wait:1", "click:GetReward", "wait:4");
 
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains("money=1000 ", output);
-        Assert.Equal(1300, User.money);
         Assert.Contains("moneyShow text=\"1300\"", output);
         Assert.Matches("Day1\n(.*\n){2}    Reward text=\"\\+100\"\n    Got sprite=got", output);
         Assert.Contains("WatchAdReward sprite=WatchAdReward scale=(0.00, 0.00, 0.00)", output);
-        Assert.Equal(1, PlayerPrefs.GetInt("DayNumber"));
-        Assert.Equal("Today", Get<Text>("Day2/DayText").text);
-        Assert.Equal("DAY3", Get<Text>("Day3/DayText").text);
+        Assert.Equal(1500, User.money);
+        Assert.Equal((1, 1), (PlayerPrefs.GetInt("DayNumber"), PlayerPrefs.GetInt("HasGotReward")));
+        Assert.Matches("Day2\n.*\n    DayText text=\"Today\"\n    Reward text=\"\\+200\"\n    AdReward\n.*\n    TodayMark", output);
+        Assert.Matches("Day3\n.*\n    DayText text=\"DAY3\"", output);
     }
 
     [Fact]
@@ -111,7 +112,8 @@ public class CoverTests
     [Fact]
     public void PaidOffersAddTheirCoinsAndGoAway()
     {
-        Run.Example("click:SpecialOffer", "wait:0.5");
+        Run.Example("sleep:3.5", "click:SpecialOffer", "wait:0.5");
+        Assert.Equal(Vector3.one, Runner.Find("SpecialPanel").transform.localScale);
         PaidSdk.Install();
         Click("BuyOffer");
         Click("NoAdsOffer");

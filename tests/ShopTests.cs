@@ -77,10 +77,11 @@ public class ShopTests
     [Fact]
     public void EachAdAddsCoinsAndTheThirdStartsTheCooldown()
     {
-        string output = Run.Example("Shop", "click:WatchAd", "click:WatchAd", "click:WatchAd");
+        string output = Run.Example("Shop", "click:WatchAd", "wait:1", "click:WatchAd", "wait:1", "click:WatchAd", "wait:1", "click:WatchAd", "wait:1");
 
         Assert.Contains("Minutes text=\"10\"", output);
         Assert.Equal(4000, Main.Sington().GetUserData().money);
+        Assert.Equal(0, PlayerPrefs.GetInt("CanWatch"));
         Assert.Equal((0f, 1f), (Scale("WatchAd"), Scale("Wait")));
     }
 
@@ -111,9 +112,8 @@ public class ShopTests
     [Fact]
     public void WithoutAdsTheShopSaysSoUntilOneIsReady()
     {
-        Run.Example("Shop", "ads:off", "load:Shop", "wait:0.1", "click:WatchAd");
+        Run.Example("Shop", "ads:off", "load:Shop", "wait:0.1");
         Assert.Equal((0f, 1f), (Scale("WatchAd"), Scale("NoAdToWatch")));
-        Assert.Equal(1000, Main.Sington().GetUserData().money);
 
         SDKManager.rewardAdReady = true;
         Host.Step(1f / 30);

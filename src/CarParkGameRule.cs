@@ -537,7 +537,7 @@ public class CarParkGameRule : MonoBehaviour
             }
 
             //还存在下一个
-            if (nowMuiscIndex < MusicList_FreeMode.Length)
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList_FreeMode.Length)
             {
                 if (nowMuiscIndex == 0)
                 {
@@ -563,7 +563,7 @@ public class CarParkGameRule : MonoBehaviour
             }
 
             //还存在下一个
-            if (nowMuiscIndex < MusicList.Length)
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList.Length)
             {
                 if (nowMuiscIndex == 0)
                 {

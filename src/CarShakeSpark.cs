@@ -135,7 +135,7 @@ public class CarShakeSpark : MonoBehaviour {
 
             if (contactSparkeList[i].isPlaying) {
 
-                return;
+                continue;
 
             }
             //1。粒子移动至碰撞点位置
@@ -146,6 +146,7 @@ public class CarShakeSpark : MonoBehaviour {
 
             //3.粒子播放
             contactSparkeList[i].Play();
+            return;
         }
     }
 

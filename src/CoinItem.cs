@@ -89,7 +89,7 @@ public class CoinItem : OneDayItem
         //特效动画和 已领取显示隐藏
         var animTime = ADsRewardAnim.animTime;
         ADsRewardAnim.PlayAnim();
-        DOVirtual.DelayedCall(animTime, () => base.GetNomalReward(callBack));
+        DOVirtual.DelayedCall(animTime, () => base.GetADsReward(callBack));
     }
 
     public override void SetGetNomalReward(bool isNomal = true)

@@ -11,10 +11,10 @@ public class CurvySplineFenceMaker : CurvySplineMeshMaker
     public float fenceHeight = 1;
     public enum OffsetDirectionType { LocalDirection, WorldDirection }
 
-    //高度偏移
+    //高度偏移 (网格的局部坐标)
     public Vector3 HeighOffset
     {
-        get { if (OffsetType == OffsetDirectionType.LocalDirection) return targetCurvySpline.transform.up * fenceHeight; else return Vector3.up * fenceHeight; }
+        get { if (OffsetType == OffsetDirectionType.LocalDirection) return Vector3.up * fenceHeight; else return targetCurvySpline.transform.InverseTransformDirection(Vector3.up) * fenceHeight; }
     }
 
     // Use this for initialization
@@ -91,7 +91,10 @@ public class CurvySplineFenceMaker : CurvySplineMeshMaker
             //创建切线
             Tangents[i] = tangentValue;
 
-            //法线
+            //法线: 垂直于该段围栏 (高度方向叉乘该段方向)
+            int segmentIndex = Mathf.Min(pointIndex, Vertices.Length / 2 - 2);
+            normalValue = Vector3.Cross(HeighOffset, targetCurvySpline.transform.InverseTransformPoint(targetCurvySpline.ControlPoints[(segmentIndex + 1) % originalPointCount].Position)
+                - targetCurvySpline.transform.InverseTransformPoint(targetCurvySpline.ControlPoints[segmentIndex].Position)).normalized;
             Normals[i] = normalValue;
         }
 

@@ -39,6 +39,9 @@ public class CurvySplineMeshMaker : MonoBehaviour
     //设置Mesh
     public virtual void SetMesh(Mesh targetMesh)
     {
+        //销毁上次生成的网格, 否则每次刷新都留下一个
+        if (targetMeshFilter.sharedMesh != null)
+            DestroyImmediate(targetMeshFilter.sharedMesh);
         targetMeshFilter.mesh = targetMesh;
         if (this.meshColliderFlag == true)  //是否需要生成MeshCollider
         {

@@ -77,7 +77,7 @@ public class CurvySplineSegmentManager : MonoBehaviour {
         for (int i = 0; i < targetCurvySpline.ControlPointCount - 1; ++i) {
             distanceOffsetValue = Vector3.Distance(targetCurvySpline.ControlPoints[i + 1].Position, targetCurvySpline.ControlPoints[i].Position);
 
-            if(distanceOffsetValue >= maxDistance * 1.5f) {
+            if(maxDistance > 0 && distanceOffsetValue >= maxDistance * 1.5f) {
                 CurvySplineSegment tempCurvySpline =  targetCurvySpline.Add(targetCurvySpline.ControlPoints[i],true);
 
                 if (distanceOffsetValue >= maxDistance * 2) {

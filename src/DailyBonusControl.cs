@@ -123,6 +123,9 @@ public class DailyBonusControl : MonoBehaviour
                     PlayerPrefs.SetInt(DayNumber, _day);
                 }
             }
+
+            //记下这次登陆的日期, 同一天再次打开不再加一天
+            PlayerPrefs.SetInt(NowDay, nowTime.DayOfYear);
         }
     }
 

@@ -28,7 +28,7 @@ public class DoorTrigger : MonoBehaviour {
 	}
 
 	private void OnTriggerEnter (Collider other) {
-		if (!inOpenFlag && TriggerCondition (other) && !triggerInList.Contains(other)) {
+		if (TriggerCondition (other) && !triggerInList.Contains(other)) {
 
 			triggerInList.Add (other);
 

@@ -29,31 +29,32 @@ public class FlyingMoney : MonoBehaviour
         if(targetText)
         {
             _targetObj = Instantiate(targetText, targetText.position, targetText.rotation);
+            var _moneyObj = _targetObj;
             _targetObj.gameObject.SetActive(true);
             _targetObj.parent = targetText.parent;
             _targetObj.localScale = Vector3.one;
             _targetObj.DOMoveY(_targetObj.position.y + moveUpDistance, animTime* moveUpTimePecent)
-                    .SetUpdate(true).OnComplete(Anim2);
+                    .SetUpdate(true).OnComplete(() => Anim2(_moneyObj));
         }
     }
 
-    public void Anim2()
+    public void Anim2(Transform _targetObj)
     {
         float _tmpAnimTime = animTime*(1-moveUpTimePecent-disappearTimepesent);
-        if (FindObjectOfType<FinalPosition>() != null)
+        if (FinalPosition.GetFinalPosition(FinalPosition.PositionType.Money) != null)
         {
-            var target = FindObjectOfType<FinalPosition>().transform;
+            var target = FinalPosition.GetFinalPosition(FinalPosition.PositionType.Money).transform;
             _targetObj.SetParent(target);
             _targetObj.DOMove(target.position, _tmpAnimTime)
-                .SetUpdate(true).OnComplete(Anim3).SetEase(loopType);
+                .SetUpdate(true).OnComplete(() => Anim3(_targetObj)).SetEase(loopType);
         }
         else
         {
-            Anim3();
+            Anim3(_targetObj);
         }
     }
 
-    public void Anim3()
+    public void Anim3(Transform _targetObj)
     {
         if (_targetObj.GetComponent<CanvasGroup>())
         {

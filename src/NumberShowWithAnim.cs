@@ -31,6 +31,9 @@ public class NumberShowWithAnim : MonoBehaviour
     public virtual void OnDisable()
     {
         StopUpdate();
+        //隐藏时动画协程也被停止: 记下已显示的数字, 再次显示时从这里接着走
+        FreshFlag = true;
+        money = int.Parse(text.text);
     }
 
 

@@ -67,9 +67,8 @@ public class ShopWacthAd : SDKComponent
         }
         if (wait)//若在等待
         {
-            // Seconds counted from day of year plus time of day. For example, day 10 at 00:01:00
-            // gives 10*86400+60 = 864060.
-            double nowTime = System.DateTime.Now.DayOfYear * 86400 + System.DateTime.Now.TimeOfDay.TotalSeconds;
+            // Seconds counted from DateTime.MinValue, so the count runs on across a new year.
+            double nowTime = (System.DateTime.Now - System.DateTime.MinValue).TotalSeconds;
             float totalSeconds = (float)(lastTime - nowTime);
             // Remaining minutes are rounded up, so 61 seconds left shows 2.
             int calculate = (int)Mathf.Ceil(totalSeconds / 60);
@@ -118,7 +117,7 @@ public class ShopWacthAd : SDKComponent
 
         // The deadline is now plus 600 seconds (10 minutes). It is rewritten after every view, not
         // only the third.
-        PlayerPrefs.SetString("LastReTime",System.DateTime.Now.DayOfYear * 86400 + System.DateTime.Now.TimeOfDay.TotalSeconds+600+"");
+        PlayerPrefs.SetString("LastReTime",(System.DateTime.Now - System.DateTime.MinValue).TotalSeconds+600+"");
         PlayerPrefs.SetInt("CanWatchTimes", PlayerPrefs.GetInt("CanWatchTimes",0)+1);
         // The third completed view starts the cooldown and resets the view count to 0.
         if (PlayerPrefs.GetInt("CanWatchTimes", 0) >= 3)

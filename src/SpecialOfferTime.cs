@@ -37,10 +37,10 @@ public class SpecialOfferTime : MonoBehaviour
         {
             PlayerPrefs.SetInt("fristStart_SpecialOffer",1);
             PlayerPrefs.SetInt(SpecialOfferShowFlag, 0);
-            // Times are seconds counted from the day of year. Day 10 at 12:00 gives 10*86400+43200
-            // = 907200, so with waitTime 3600 the offer opens at 910800.
-            PlayerPrefs.SetString(lastRemainTime,(DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds + waitTime).ToString());
-            PlayerPrefs.SetString(futureTime_30min,(DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+            // Times are seconds counted from DateTime.MinValue, so they run on across a new year.
+            // With waitTime 3600 the offer opens an hour after the first launch.
+            PlayerPrefs.SetString(lastRemainTime,((DateTime.Now - DateTime.MinValue).TotalSeconds + waitTime).ToString());
+            PlayerPrefs.SetString(futureTime_30min,((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
         }
 
         _lastRemainTime = Double.Parse(PlayerPrefs.GetString(lastRemainTime));
@@ -53,7 +53,7 @@ public class SpecialOfferTime : MonoBehaviour
         {
             hideSpecialOffer();
 
-            float lasttime = (float) (_lastRemainTime - (DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds));
+            float lasttime = (float) (_lastRemainTime - (DateTime.Now - DateTime.MinValue).TotalSeconds);
             if (remainShowTime != null)
             {
                  SetTime(remainShowTime, lasttime);
@@ -64,9 +64,9 @@ public class SpecialOfferTime : MonoBehaviour
                 PlayerPrefs.SetInt(SpecialOfferShowFlag, 1);
                 // The next opening is set showTime + waitTime ahead (1800+3600 = 5400 s by
                 // default), so the next wait begins when this showing ends.
-                PlayerPrefs.SetString(lastRemainTime,(DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds + showTime + waitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime,((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime + waitTime).ToString());
                 _lastRemainTime = Double.Parse(PlayerPrefs.GetString(lastRemainTime));
-                PlayerPrefs.SetString(futureTime_30min,(DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+                PlayerPrefs.SetString(futureTime_30min,((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
             }
          
         }
@@ -74,7 +74,7 @@ public class SpecialOfferTime : MonoBehaviour
         {
             // show special offer and count down its remaining show time
             showSpecialOffer();
-            float f1 = (float)(Double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now.DayOfYear * 24 * 3600 + DateTime.Now.TimeOfDay.TotalSeconds));
+            float f1 = (float)(Double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now - DateTime.MinValue).TotalSeconds);
 
             SetTime(remainTime, f1);
             SetTime(remainTime2, f1);

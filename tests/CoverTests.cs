@@ -67,6 +67,8 @@ public class CoverTests
         Assert.Equal(1, PlayerPrefs.GetInt("HasGotReward"));
         Assert.Equal(4, Day(3, 1));
         Assert.Equal(0, PlayerPrefs.GetInt("HasGotReward"));
+        control.CheckIsNewDay();
+        Assert.Equal(4, PlayerPrefs.GetInt("DayNumber"));
         Assert.Equal(0, Day(3, 2));
         Assert.Equal(0, Day(-1, 5));
         Assert.Equal(0, Day(6, 1));
@@ -225,13 +227,21 @@ public class CoverTests
         Assert.Equal(1100, MoneyText());
         Assert.DoesNotContain("Reward(Clone)", shows[3]);
 
+        // A second coin while the first flies; another kind of marker stands first in the scene.
         Run.Example("call:FlyingMoney.PlayAnim", "wait:0.5");
+        var gold = new GameObject("Gold");
+        gold.transform.SetParent(Runner.Find("Canvas").transform);
+        gold.transform.SetSiblingIndex(0);
+        gold.AddComponent<FinalPosition>().positionType = FinalPosition.PositionType.Gold;
         var coin = Runner.Find("FlyingMoney/Coins(Clone)").transform;
         Assert.InRange(coin.position.y, 5, 19.9f);
+        Get<FlyingMoney>("FlyingMoney").PlayAnim();
         Host.Run(1.35f);
         Assert.Equal(new Vector3(-300, 200, 0), Runner.Find("moneyShow/Coins(Clone)").transform.position);
         Host.Run(0.3f);
         Assert.False(coin);
+        Host.Run(0.5f);
+        Assert.Throws<ArgumentException>(() => Runner.Find("Coins(Clone)"));
     }
 
     [Fact]
@@ -245,6 +255,16 @@ public class CoverTests
         Assert.InRange(MoneyText(), 1001, 1100);
         Host.Run(2);
         Assert.Equal(1150, MoneyText());
+
+        // Hidden while it counts, it goes on counting when shown again.
+        GameObject money = Runner.Find("moneyShow");
+        User.money += 100;
+        Host.Run(1);
+        money.SetActive(false);
+        Host.Step(0.1f);
+        money.SetActive(true);
+        Host.Run(2);
+        Assert.Equal(1250, MoneyText());
 
         var show = Get<moneyShow>("moneyShow");
         var text = new GameObject("Count").AddComponent<Text>();

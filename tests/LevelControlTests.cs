@@ -182,11 +182,13 @@ public class LevelControlTests
     [Fact]
     public void HardHitSparksAndDentsCarDeadFails()
     {
-        string o = Level("wait:0.1", Hard, "wait:0.1", "call:GameRule.CarDead", "wait:1.1", "show", "wait:2");
+        string o = Level("wait:0.1", Hard, "wait:0.1", Hard, "wait:0.1", "call:GameRule.CarDead", "wait:1.1", "show", "wait:2");
 
         Assert.Contains("MasterAudio: PlaySound DefaultCarImpact", o);
-        Assert.All(Runner.Find(Bus).GetComponentsInChildren<ParticleSystem>().Where(p => p.name == "Sparkle(Clone)"),
-            p => Assert.True(p.isPlaying && p.transform.position == new Vector3(0, 3, 2.5f)));
+        // Each hit plays one free sparkle at the contact point.
+        var sparks = Runner.Find(Bus).GetComponentsInChildren<ParticleSystem>().Where(p => p.name == "Sparkle(Clone)" && p.isPlaying).ToList();
+        Assert.Equal(2, sparks.Count);
+        Assert.All(sparks, p => Assert.Equal(new Vector3(0, 3, 2.5f), p.transform.position));
         Assert.True(Dents()[0] > 0.4f);
         Assert.Contains("Info text=\"Accident!\"", o);
         Assert.Contains("timeScale 0.5", o);
@@ -229,6 +231,18 @@ public class LevelControlTests
         Assert.Equal(Vector3.zero, Body.velocity);
 
         Driving("enter:Door=" + Bus, "wait:0.5", "exit:Door=" + Bus, "wait:0.5");
+        Assert.Equal(Vector3.zero, Scale("LeftLeaf"));
+
+        // A second part of the bus comes in while the door is open: the door stays open until it leaves too.
+        Driving("enter:Door=" + Bus, "wait:0.5");
+        GameObject door = Runner.Find("Door"), body = Runner.Find(Bus + "/Body");
+        body.AddComponent<Collider>();
+        Host.Trigger(door, body, true);
+        Host.Trigger(door, Runner.Find(Bus), false);
+        Host.Run(0.5f);
+        Assert.Equal(Vector3.one, Scale("LeftLeaf"));
+        Host.Trigger(door, body, false);
+        Host.Run(0.5f);
         Assert.Equal(Vector3.zero, Scale("LeftLeaf"));
     }
 

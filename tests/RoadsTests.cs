@@ -60,6 +60,7 @@ public class RoadsTests
         Assert.Equal(P(10, 10), mesh.vertices[2]);
         Assert.Equal(new Vector2(5, 2), mesh.uv[2]);
         Assert.Equal(new[] { 2, 1, 0, 3, 2, 0 }, Make(maker, NormalDirection.Back, Vector2.one).triangles);
+        Assert.False(mesh);
         Assert.Equal(new[] { 0, 1, 2, 0, 2, 3, 2, 1, 0, 3, 2, 0 }, Make(maker, NormalDirection.Both, Vector2.one).triangles);
     }
 
@@ -73,11 +74,23 @@ public class RoadsTests
         Assert.Equal(new[] { P(0, -5), P(0, -5) + Vector3.up, P(10, -5) }, open.vertices.Take(3));
         Assert.Equal(new[] { new Vector2(0, 0), new Vector2(0, 0.25f), new Vector2(5, 0), new Vector2(5, 0.25f), new Vector2(10, 0), new Vector2(10, 0.25f) }, open.uv);
         Assert.Equal(new[] { 0, 1, 3, 0, 3, 2, 2, 3, 5, 2, 5, 4, 0, 3, 1, 0, 2, 3, 2, 5, 3, 2, 4, 5 }, open.triangles);
+        // The wall's normals face out of its front side, not up.
+        Vector3 back = new Vector3(0, 0, -1), left = new Vector3(-1, 0, 0);
+        Assert.Equal(new[] { back, back, left, left, left, left }, open.normals);
 
         Mesh closed = Get<MeshFilter>("Wall").sharedMesh;
         Assert.Equal(closed.vertices[0], closed.vertices[8]);
         Assert.Equal(new Vector2(40, 2), closed.uv[9]);
         Assert.Equal(new[] { 6, 7, 9, 6, 9, 8 }, closed.triangles.Skip(18));
+
+        // Rolled over, the top stands on the fence's own up, or on the world's up when asked.
+        fence.transform.rotation = Quaternion.Euler(0, 0, 90);
+        Vector3[] rolled = Make(fence, NormalDirection.Front, Vector2.one).vertices;
+        Assert.True(rolled[1] - rolled[0] == Vector3.up);
+        fence.OffsetType = CurvySplineFenceMaker.OffsetDirectionType.WorldDirection;
+        rolled = Make(fence, NormalDirection.Front, Vector2.one).vertices;
+        Assert.True(rolled[1] - rolled[0] == Vector3.right);
+        open = fence.targetMeshFilter.sharedMesh;
 
         var spline = fence.targetCurvySpline;
         spline.Delete(spline.ControlPoints[2]);
@@ -124,6 +137,11 @@ public class RoadsTests
 
         spline = Scenes.Spline("Add", null, P(0), P(30), P(47), P(61));
         manager.AddSegment(ref spline);
+        Assert.Equal("0 10 20 30 38.5 47 61", Xs(spline));
+
+        // Left at zero, maxDistance adds nothing, and the command ends.
+        manager.maxDistance = 0;
+        Assert.True(System.Threading.Tasks.Task.Run(() => manager.AddSegment(ref spline)).Wait(5000));
         Assert.Equal("0 10 20 30 38.5 47 61", Xs(spline));
     }
 

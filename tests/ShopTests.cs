@@ -30,7 +30,7 @@ public class ShopTests
 
     static double Now()
     {
-        return DateTime.Now.DayOfYear * 86400 + DateTime.Now.TimeOfDay.TotalSeconds;
+        return (DateTime.Now - DateTime.MinValue).TotalSeconds;
     }
 
     static void Reload()

@@ -141,7 +141,9 @@ public class RoadsTests
 
         // Left at zero, maxDistance adds nothing, and the command ends.
         manager.maxDistance = 0;
-        Assert.True(System.Threading.Tasks.Task.Run(() => manager.AddSegment(ref spline)).Wait(5000));
+        var split = new System.Threading.Thread(() => manager.AddSegment(ref spline)) { IsBackground = true };
+        split.Start();
+        Assert.True(split.Join(5000));
         Assert.Equal("0 10 20 30 38.5 47 61", Xs(spline));
     }
 

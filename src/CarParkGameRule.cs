@@ -279,7 +279,7 @@ public class CarParkGameRule : MonoBehaviour
                 rotation = carStartPosition.transform.rotation;
             }
 
-            GameObject userbus = (GameObject) Instantiate(bus, position, rotation);
+            GameObject userbus = Instantiate(bus, position, rotation);
 
 
             userCar = userbus.GetComponent<RCCCarControllerV2>();
@@ -341,7 +341,7 @@ public class CarParkGameRule : MonoBehaviour
             }
 
 
-            GameObject userbus = (GameObject) Instantiate(bus, position, rotation);
+            GameObject userbus = Instantiate(bus, position, rotation);
 
 
             userCar = userbus.GetComponent<RCCCarControllerV2>();
@@ -1281,7 +1281,7 @@ public class CarParkGameRule : MonoBehaviour
 
     public void TriggerCheckPoint(NotificationCenter.Notification note)
     {
-        MessageTrigger trigger = note.sender is MessageTrigger ? note.sender as MessageTrigger : null;
+        MessageTrigger trigger = note.sender as MessageTrigger;
 
         int itemIndex = trigger != null && trigger.randomObject != null ? trigger.randomObject.itemIndex : -1;
 

@@ -48,7 +48,7 @@ public class CarShakeSpark : MonoBehaviour {
         if (contactSparkle) {
             // 生成 contactSparkle 粒子特效
             for (int i = 0; i < maximumContactSparkle; i++) {
-                GameObject contactSparkKey = (GameObject)Instantiate(contactSparkle, transform.position, Quaternion.identity);
+                GameObject contactSparkKey = Instantiate(contactSparkle, transform.position, Quaternion.identity);
                 contactSparkKey.transform.SetParent(allContactParticles.transform);
                 contactSparkeList.Add(contactSparkKey.GetComponent<ParticleSystem>());
                 contactSparkKey.GetComponent<ParticleSystem>().enableEmission = false;

@@ -61,7 +61,7 @@ public class CurvySplineFenceMaker : CurvySplineMeshMaker
         //计算位置，计算UV坐标
         float unitUCoordinateOffset = 0;
         for (int i = 0; i < Vertices.Length; ++i) {
-            int pointIndex = (int)(i / 2);
+            int pointIndex = i / 2;
 
             //实例化计算点坐标
             if (i % 2 == 0) {
@@ -106,7 +106,7 @@ public class CurvySplineFenceMaker : CurvySplineMeshMaker
 
             // triangle
             for (int i = 0, minI = (targetCurvySpline.ControlPointCount - 1 + closedCount) * 2; i < minI; i++) {
-                int rIndex = (int)(i / 2);
+                int rIndex = i / 2;
 
                 if (i % 2 == 0) {
                     frontTriangles[i * 3] = rIndex * 2;
@@ -128,7 +128,7 @@ public class CurvySplineFenceMaker : CurvySplineMeshMaker
             int[] backTriangles = new int[(targetCurvySpline.ControlPointCount - 1 + closedCount) * 2 * 3];
 
             for (int i = 0, minI = (targetCurvySpline.ControlPointCount - 1 + closedCount) * 2; i < minI; i++) {
-                int rIndex = (int)(i / 2);
+                int rIndex = i / 2;
 
                 if (i % 2 == 0) {
                     backTriangles[i * 3] = rIndex * 2;

@@ -7,7 +7,7 @@ public class DailyBonusExample : MonoBehaviour
 
     public void OnOpen()
     {
-        GameObject DailyBonusCanvas = (GameObject) Instantiate(Resources.Load("DailyBonusCanvas") as GameObject);
+        Instantiate(Resources.Load("DailyBonusCanvas") as GameObject);
     }
 
     public void OneDayLater()

@@ -105,7 +105,7 @@ public class NumberShowWithAnim : MonoBehaviour
         {
             FreshFlag = false;
             money = targetNumber;
-            int _from = int.Parse(text.text.ToString());
+            int _from = int.Parse(text.text);
             StartCoroutine(DoAnim(text, _from, targetNumber, 1, () => { FreshFlag = true; }));
 
             MasterAudio.PlaySound("GetReward");

@@ -3,19 +3,17 @@ using UnityEngine;
 public class tipSHow : MonoBehaviour {
 	public string nextTip;
 	public void OnClick(int num){
-		int i = num;
-		Garage.single.CarControl.JumpTo(i);
-		Garage.single.nowCar = i;
+		Garage.single.CarControl.JumpTo(num);
+		Garage.single.nowCar = num;
 		Garage.single.FreashPage();
 		// The next tip is scheduled half a second out, then this tip hides.
 		Invoke("NextTip", 0.5f);
 		gameObject.SetActive(false);
 	}
 	public void OnPaintClick(int num){
-		int i = num;
-		Garage.single.paintItemControl.JumpTo(i);
+		Garage.single.paintItemControl.JumpTo(num);
 		Garage.single.paintScroller.RefreshActive();
-		Garage.single.PaintDragEnd(i);
+		Garage.single.PaintDragEnd(num);
 		Invoke("NextTip", 0.5f);
 		gameObject.SetActive(false);
 	}

@@ -453,7 +453,7 @@ public class CarParkGameRule : MonoBehaviour
         userCar.transform.position = position;
         userCar.transform.eulerAngles = trafficSystem.oldCarAngle;
         userCar.speed = 0;
-        userCar.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+        userCar.GetComponent<Rigidbody>().velocity = Vector3.zero;
     }
 
     void FreashLookTarget()

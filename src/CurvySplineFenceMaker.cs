@@ -55,8 +55,8 @@ public class CurvySplineFenceMaker : CurvySplineMeshMaker
         Vector4 tangentValue = new Vector4(1, 0, 0, 1);
         //法线数值
         Vector3[] Normals = new Vector3[Vertices.Length];
-        Vector3 normalValue = new Vector3(0, 1, 0);
-        Vector3 vecTemp = Vector2.zero;
+        Vector3 normalValue = Vector3.up;
+        Vector3 vecTemp = Vector3.zero;
 
         //计算位置，计算UV坐标
         float unitUCoordinateOffset = 0;

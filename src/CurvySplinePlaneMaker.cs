@@ -40,7 +40,7 @@ public class CurvySplinePlaneMaker : CurvySplineMeshMaker
         Vector4 tangentValue = new Vector4(1, 0, 0, 1);
         //法线数值
         Vector3[] Normals = new Vector3[Vertices.Length];
-        Vector3 normalValue = new Vector3(0, 1, 0);
+        Vector3 normalValue = Vector3.up;
         
             //计算位置，计算UV坐标
             for ( int i = 0; i < Vertices.Length; ++i) {

@@ -114,7 +114,7 @@ public class SelectType1 : PageSelect ,IPointerUpHandler, IDragHandler, IPointer
             return;
         }
 
-            var vector = new Vector2(0,0);
+            var vector = Vector2.zero;
             vector.x = rectTransfrom.anchoredPosition.x - oldAnchoredPosition.x;
             vector.y =  rectTransfrom.anchoredPosition.y - oldAnchoredPosition.y;
             if (moveX)

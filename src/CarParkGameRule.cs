@@ -448,8 +448,8 @@ public class CarParkGameRule : MonoBehaviour
 
     public void OnResetPosition()
     {
-        var temp = trafficSystem.oldCarPosition;
-        Vector3 position = new Vector3(temp.x, temp.y + 3, temp.z);
+        var oldPosition = trafficSystem.oldCarPosition;
+        Vector3 position = new Vector3(oldPosition.x, oldPosition.y + 3, oldPosition.z);
         userCar.transform.position = position;
         userCar.transform.eulerAngles = trafficSystem.oldCarAngle;
         userCar.speed = 0;
@@ -602,10 +602,10 @@ public class CarParkGameRule : MonoBehaviour
 
     public void randomPlayMusic()
     {
-        String[] s = new String[3] {"game1", "game2", "game3"};
-        int Num = Random.Range(0, 3);
-        Debug.Log("gamelist:" + s[Num]);
-        MasterAudio.StartPlaylist("PlaylistController", s[Num]);
+        String[] playlists = new String[3] {"game1", "game2", "game3"};
+        int index = Random.Range(0, 3);
+        Debug.Log("gamelist:" + playlists[index]);
+        MasterAudio.StartPlaylist("PlaylistController", playlists[index]);
     }
 
     public void StopTime()
@@ -1303,16 +1303,16 @@ public class CarParkGameRule : MonoBehaviour
     {
         userCar.gameObject.GetComponent<NosControl>().NosToogle(true);
         Debug.Log(userCar.gameObject.GetComponent<Rigidbody>().velocity);
-        var dta = userCar.gameObject.GetComponent<Rigidbody>().velocity;
-        Debug.Log(dta.magnitude);
+        var velocity = userCar.gameObject.GetComponent<Rigidbody>().velocity;
+        Debug.Log(velocity.magnitude);
 
         if (userCar.gameObject.GetComponent<Rigidbody>().velocity.magnitude < 0.1F)
         {
-            Vector3 dt1 = userCar.gameObject.transform.position;
-            Vector3 dt2 = userCar.gameObject.transform.TransformPoint(Vector3.forward * 10);
-            Vector3 ds = dt2 - dt1;
-            Debug.Log(ds);
-            userCar.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(ds.x, ds.y, ds.z);
+            Vector3 carPosition = userCar.gameObject.transform.position;
+            Vector3 aheadPosition = userCar.gameObject.transform.TransformPoint(Vector3.forward * 10);
+            Vector3 startVelocity = aheadPosition - carPosition;
+            Debug.Log(startVelocity);
+            userCar.gameObject.GetComponent<Rigidbody>().velocity = startVelocity;
             Debug.Log(userCar.gameObject.GetComponent<Rigidbody>().velocity);
         }
         else

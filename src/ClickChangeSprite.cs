@@ -15,9 +15,9 @@ public class ClickChangeSprite : MonoBehaviour
     //按钮名字
     public string ButtonName;
 
-    public void ChangeState(bool bol)
+    public void ChangeState(bool activate)
     {
-        isActivate = bol;
+        isActivate = activate;
 
         if (isActivate)
         {

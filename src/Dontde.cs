@@ -8,7 +8,7 @@ public class Dontde : MonoBehaviour {
 		}
 		
 		[ContextMenu("fgfgd")]
-		void sas () {
+		void DestroyAllTrees () {
 			while(GameObject.Find("Tree")!=null){
 				DestroyImmediate(GameObject.Find("Tree"));
 				}

@@ -74,14 +74,14 @@ public class SpecialOfferTime : MonoBehaviour
         {
             // show special offer and count down its remaining show time
             showSpecialOffer();
-            float f1 = (float)(Double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now - DateTime.MinValue).TotalSeconds);
+            float remainSeconds = (float)(Double.Parse(PlayerPrefs.GetString(futureTime_30min)) - (DateTime.Now - DateTime.MinValue).TotalSeconds);
 
-            SetTime(remainTime, f1);
-            SetTime(remainTime2, f1);
+            SetTime(remainTime, remainSeconds);
+            SetTime(remainTime2, remainSeconds);
 
             // Once the showing ends, the flag returns to waiting against the deadline stored when
             // it opened.
-            if (f1 <= 0)
+            if (remainSeconds <= 0)
             {
                 PlayerPrefs.SetInt(SpecialOfferShowFlag, 0);
                 hideSpecialOffer();

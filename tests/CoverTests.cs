@@ -277,7 +277,7 @@ public class CoverTests
     [Fact]
     public void SmallBehavioursOnCoverAndLoading()
     {
-        string output = Run.Example("wait:0.5", "call:Dontde.sas", "show", "click:ShopButton", "wait:2.1");
+        string output = Run.Example("wait:0.5", "call:Dontde.DestroyAllTrees", "show", "click:ShopButton", "wait:2.1");
         string[] shows = output.Split("== scene");
 
         Assert.Contains("MoreGames sprite=more_games\n", shows[1]);

@@ -78,13 +78,13 @@ public class CurvySplineSegmentManager : MonoBehaviour {
             distanceOffsetValue = Vector3.Distance(targetCurvySpline.ControlPoints[i + 1].Position, targetCurvySpline.ControlPoints[i].Position);
 
             if(maxDistance > 0 && distanceOffsetValue >= maxDistance * 1.5f) {
-                CurvySplineSegment tempCurvySpline =  targetCurvySpline.Add(targetCurvySpline.ControlPoints[i],true);
+                CurvySplineSegment newSegment =  targetCurvySpline.Add(targetCurvySpline.ControlPoints[i],true);
 
                 if (distanceOffsetValue >= maxDistance * 2) {
-                    tempCurvySpline.Position = targetCurvySpline.ControlPoints[i].Position + (targetCurvySpline.ControlPoints[i + 1].Position - targetCurvySpline.ControlPoints[i].Position).normalized * maxDistance;
+                    newSegment.Position = targetCurvySpline.ControlPoints[i].Position + (targetCurvySpline.ControlPoints[i + 1].Position - targetCurvySpline.ControlPoints[i].Position).normalized * maxDistance;
                 }
                 else {
-                    tempCurvySpline.Position = (targetCurvySpline.ControlPoints[i + 2].Position + targetCurvySpline.ControlPoints[i].Position) / 2;
+                    newSegment.Position = (targetCurvySpline.ControlPoints[i + 2].Position + targetCurvySpline.ControlPoints[i].Position) / 2;
                 }
             }
         }

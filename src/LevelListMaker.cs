@@ -43,17 +43,17 @@ public class LevelListMaker : MonoBehaviour
     public List<GameObject> MakeList(int number)
     {
         list.Clear();
-        int number2 = 0;
+        int madeNumber = 0;
         int bgnumber = 0;
         for (int i = 0; i < 1000000; i++)
         {
-            var b = GameObject.Instantiate(copyLevel);
-            b.transform.SetParent(copyLevel.transform.parent);
-            b.transform.localScale = copyLevel.transform.localScale;
-            b.name = copyLevel.name + "_" + number2;
-            list.Add(b);
-            number2++;
-            if(number <= number2)
+            var levelItem = GameObject.Instantiate(copyLevel);
+            levelItem.transform.SetParent(copyLevel.transform.parent);
+            levelItem.transform.localScale = copyLevel.transform.localScale;
+            levelItem.name = copyLevel.name + "_" + madeNumber;
+            list.Add(levelItem);
+            madeNumber++;
+            if(number <= madeNumber)
             {
                 FreashPosition();
                 GameObject.Destroy(copyLevel);
@@ -62,19 +62,19 @@ public class LevelListMaker : MonoBehaviour
             }
             if (pagebg != null && (i + 1)/ (tileX * tileY) == bgnumber)
             {
-                var x = GameObject.Instantiate(pagebg);
-                x.transform.parent = (pagebg.transform.parent);
-                x.transform.localScale = pagebg.transform.localScale;
-                x.name = pagebg.name + "_" + bgnumber;
+                var pageBg = GameObject.Instantiate(pagebg);
+                pageBg.transform.parent = (pagebg.transform.parent);
+                pageBg.transform.localScale = pagebg.transform.localScale;
+                pageBg.name = pagebg.name + "_" + bgnumber;
                 if (useYDir)
                 {
-                    x.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, bgnumber* pageDistance);
+                    pageBg.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, bgnumber* pageDistance);
                 }
                 else
                 {
-                    x.GetComponent<RectTransform>().anchoredPosition = new Vector2(bgnumber * pageDistance,0);
+                    pageBg.GetComponent<RectTransform>().anchoredPosition = new Vector2(bgnumber * pageDistance,0);
                 }
-                x.GetComponent<RectTransform>().SetSiblingIndex(0);
+                pageBg.GetComponent<RectTransform>().SetSiblingIndex(0);
                 bgnumber++;
             }
         }

@@ -22,7 +22,7 @@ public class SelectType1 : PageSelect ,IPointerUpHandler, IDragHandler, IPointer
     public float movePageByDragSpeed = 50;
     public bool moveX = true;
     public float pageDistance = 1280f;
-    Vector2 vec = Vector2.zero;
+    Vector2 dragDelta = Vector2.zero;
     public bool dragable = true;
     public void JumpTo(int page)
     {
@@ -75,11 +75,11 @@ public class SelectType1 : PageSelect ,IPointerUpHandler, IDragHandler, IPointer
         }
         if (moveX)
         {
-            if (vec.x > movePageByDragSpeed)
+            if (dragDelta.x > movePageByDragSpeed)
             {
                 nowPage--;
             }
-            if (vec.x < -movePageByDragSpeed)
+            if (dragDelta.x < -movePageByDragSpeed)
             {
                 nowPage++;
             }
@@ -87,11 +87,11 @@ public class SelectType1 : PageSelect ,IPointerUpHandler, IDragHandler, IPointer
     
         if (moveY)
         {
-            if (vec.y > movePageByDragSpeed)
+            if (dragDelta.y > movePageByDragSpeed)
             {
                 nowPage--;
             }
-            if (vec.y < -movePageByDragSpeed)
+            if (dragDelta.y < -movePageByDragSpeed)
             {
                 nowPage++;
             }
@@ -182,7 +182,7 @@ public class SelectType1 : PageSelect ,IPointerUpHandler, IDragHandler, IPointer
             }
         }
         draging = eventData.dragging;
-        vec = eventData.delta;
+        dragDelta = eventData.delta;
     }
 
     // Update is called once per frame

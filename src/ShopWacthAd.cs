@@ -71,8 +71,8 @@ public class ShopWacthAd : SDKComponent
             double nowTime = (System.DateTime.Now - System.DateTime.MinValue).TotalSeconds;
             float totalSeconds = (float)(lastTime - nowTime);
             // Remaining minutes are rounded up, so 61 seconds left shows 2.
-            int calculate = (int)Mathf.Ceil(totalSeconds / 60);
-            text.text = string.Empty + calculate;
+            int remainMinutes = (int)Mathf.Ceil(totalSeconds / 60);
+            text.text = string.Empty + remainMinutes;
             if (totalSeconds <= 0)
             {
                 wait = false;
